@@ -1,0 +1,63 @@
+using System;
+using BoardGames;
+
+namespace Saboteur.Logic
+{
+	/// <summary>
+	/// Represents one card's value type
+	/// </summary>
+	public partial class CardValue : IComparable, IParseable
+	{
+		/// <summary>
+		/// A card with a path is a board card; Path2 is only set for cards that carry a second,
+		/// separate path.
+		/// </summary>
+		public BoardPath? Path1 { get; private set; }
+		public BoardPath? Path2 { get; private set; }
+
+		public BoardPathItem? PathItem { get; private set; }
+
+		public Instrument? Instrument { get; private set; }
+		public Role? Role { get; private set; }
+		public BoardAction? Action { get; private set; }
+
+		public static readonly CardValue Enter = new CardValue();
+
+		public CardValue(BoardPath path, BoardPathItem? item, BoardPath? path2 = null)
+		{
+			Path1 = path;
+			Path2 = path2;
+			PathItem = item;
+		}
+
+		public CardValue(Instrument instruments)
+		{
+			Instrument = instruments;
+		}
+
+		public CardValue(Role role)
+		{
+			Role = role;
+		}
+
+		public CardValue(BoardAction action)
+		{
+			Action = action;
+		}
+
+		public CardValue() { }
+
+		/// <summary>
+		/// Absent paths count as NoPath, so a card with neither path merges to zero.
+		/// </summary>
+		public BoardPath MergedPath => (Path1 ?? BoardPath.NoPath) | (Path2 ?? BoardPath.NoPath);
+
+		public bool IsBoardCard => Path1 != null;
+
+		/// <summary>
+		/// Compares by reference, so only the shared Enter instance counts, not any other empty
+		/// card.
+		/// </summary>
+		public bool IsEnter => this == Enter;
+	}
+}

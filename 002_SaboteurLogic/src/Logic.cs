@@ -1,0 +1,129 @@
+using System.Linq;
+using BoardGames;
+
+namespace Saboteur.Logic
+{
+	public class Logic : LogicImpl<Deck>
+	{
+		public override void MakeTurn(ITurn _turn)
+		{
+			base.MakeTurn(_turn);
+
+			var turn = (Turn)_turn;
+
+			if (turn.Card.IsBoardCard)
+			{
+				// The mark is read before placing so the distance work below runs only when the
+				// board layout changed.
+				var markBefore = Board.BoardStructureMark;
+
+				SetCell(turn.Column, turn.Row, turn.Rotate ? turn.Card.MergedPath.Rotate() : turn.Card.MergedPath);
+
+				if (Board.BoardStructureMark != markBefore)
+				{
+					// Finish distances are rebuilt first, then DistanceCalculator fills the
+					// per-cell distances.
+					updateFinishColumnDistance();
+
+					var dc = new DistanceCalculator(Board);
+					dc.Process();
+				}
+			}
+			else if(turn.Card.Instrument != null)
+			{
+				// A Sabotage bit clears the card's instruments from the target; otherwise they are
+				// added back.
+				if ((turn.Card.Instrument & Instrument.Sabotage) != 0) Players.First(p => p.UserID == turn.TargetUserID).Instrument &= ~turn.Card.Instrument.Value;
+				else Players.First(p => p.UserID == turn.TargetUserID).Instrument |= turn.Card.Instrument.Value;
+				IsCustomMoveAction = true;
+			}
+			else if (turn.Card.Action != null)
+			{
+				if (turn.Card.Action == BoardAction.Rockfall)
+				{
+					var obj = Board[turn.Column, turn.Row];
+					// Reference comparison: the cell is emptied only when it holds this exact card
+					// instance.
+					if (obj == turn.Card)
+						SetCell(turn.Column, turn.Row, new CardValue());
+					IsCustomMoveAction = obj != turn.Card;
+				}
+				else if (turn.Card.Action == BoardAction.Map)
+				{
+					IsCustomMoveAction = true;
+				}
+			}
+		}
+
+		private void updateFinishColumnDistance()
+		{
+			// The three rows checked for finish cards, nearest first; with 13 rows these are 9, 11
+			// and 13.
+			var distance = new[]
+				{
+					Board.RowsCount - 4,
+					Board.RowsCount - 2,
+					Board.RowsCount
+				};
+			Board.ResetFinish();
+			foreach (var column in Board.FinishColumns)
+			{
+				for (var i = 0; i < distance.Length; i++)
+				{
+					var card = Board[column, distance[i]];
+					// Skips empty cells and any card without all four sides open.
+					if (card == null || card.Id == 0 || !card.MergedPath.HasFlag(BoardPath.AllDeadEnds))
+						continue;
+					Board.SetFinishDistance(column, distance[i], 0);
+					// The card's base value is the row index times 2, so 0, 2 or 4 before the
+					// walks below shift it.
+					card.FinishDistance = i * 2;
+
+					if (card.Path1.Has(BoardPath.Left) || card.Path1.Has(BoardPath.Right))
+					{
+						// Walks left while each neighbour opens to the Right; the card keeps the
+						// last step reached, for example -2 + 2 = 0 after two steps from the
+						// second row.
+						for (int k = 1; column - k >= 0; k++)
+						{
+							var c = Board[column - k, distance[i]];
+							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Right) != BoardPath.Right)
+								break;
+							Board.SetFinishDistance(column - k, distance[i], k);
+							card.FinishDistance = -k + (i * 2);
+						}
+						for (int k = 1; column + k <= Board.ColumnsCount; k++)
+						{
+							var c = Board[column + k, distance[i]];
+							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Left) != BoardPath.Left)
+								break;
+							Board.SetFinishDistance(column + k, distance[i], k);
+							card.FinishDistance = k + (i * 2);
+						}
+					}
+					else if (card.Path1.Has(BoardPath.Top) || card.Path1.Has(BoardPath.Bottom))
+					{
+						for (int k = 1; distance[i] - k >= 0; k++)
+						{
+							var c = Board[column, distance[i] - k];
+							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Bottom) != BoardPath.Bottom)
+								break;
+							Board.SetFinishDistance(column, distance[i] - k, k);
+							card.FinishDistance = -k + (i * 2);
+						}
+						for (int k = 1; distance[i] + k <= Board.RowsCount; k++)
+						{
+							var c = Board[column, distance[i] + k];
+							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Top) != BoardPath.Top)
+								break;
+							Board.SetFinishDistance(column, distance[i] + k, k);
+							card.FinishDistance = k + (i * 2);
+						}
+					}
+					// Only the first matching row in each column is used.
+					break;
+				}
+			}
+		}
+	}
+}
