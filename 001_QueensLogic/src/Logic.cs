@@ -15,6 +15,8 @@ namespace Queens.Logic
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override void MakeTurn(ITurn _turn) {
+            base.MakeTurn(_turn);
+            LastTurn = (Turn)_turn;
         }
     }
 }
