@@ -28,21 +28,25 @@ namespace Saboteur.Logic
 			Path1 = path;
 			Path2 = path2;
 			PathItem = item;
+			Id = ++lastId;
 		}
 
 		public CardValue(Instrument instruments)
 		{
 			Instrument = instruments;
+			Id = ++lastId;
 		}
 
 		public CardValue(Role role)
 		{
 			Role = role;
+			Id = ++lastId;
 		}
 
 		public CardValue(BoardAction action)
 		{
 			Action = action;
+			Id = ++lastId;
 		}
 
 		public CardValue() { }

@@ -26,7 +26,9 @@ namespace Saboteur.Logic
 					distance[col, row] = 99;
 			processedCells = new List<(int, int)>();
 
-			(startColumn, startRow) = board.FinishColumns.First();
+			// With no finish reached yet the search starts off the board at (0, 0) and every
+			// distance stays unreachable.
+			(startColumn, startRow) = board.FinishColumns.SelectMany(c => Enumerable.Range(0, Board.RowsCount), (c, r) => (c, r)).FirstOrDefault(p => board.GetFinishDistance(p.c, p.r) == 0);
 
 			// Search starts at the first finish column with distance 0; the start cell needs all
 			// four sides open.

@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Numerics;
 using BoardGames;
 
 namespace Saboteur.Logic
@@ -76,5 +79,32 @@ namespace Saboteur.Logic
 	{
 		Rockfall,
 		Map,
+	}
+
+	public static class Enums
+	{
+		/// <summary>
+		/// Every combination of a flags enum's values, NoPath to AllPaths for BoardPath.
+		/// </summary>
+		public static IEnumerable<T> All<T>() where T : struct, Enum
+		{
+			var all = Enum.GetValues(typeof(T)).Cast<int>().Aggregate((a, b) => a | b);
+			return Enumerable.Range(0, all + 1).Where(v => (v & all) == v).Select(v => (T)Enum.ToObject(typeof(T), v));
+		}
+
+		/// <summary>
+		/// How many of the flags are set.
+		/// </summary>
+		public static int Count(this BoardPath path) => BitOperations.PopCount((uint)path);
+
+		public static bool Has(this BoardPath? path, BoardPath flag) => path?.HasFlag(flag) == true;
+
+		/// <summary>
+		/// A half turn: Left and Right swap, Top and Bottom swap, Center stays.
+		/// </summary>
+		public static BoardPath Rotate(this BoardPath path) =>
+			(path & BoardPath.Center) | (BoardPath)((((int)path & 3) << 2) | (((int)path & 12) >> 2));
+
+		public static int ToInt(this Role role) => (int)role;
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using BoardGames;
 
@@ -5,6 +6,24 @@ namespace Saboteur.Logic
 {
 	public class Logic : LogicImpl<Deck>
 	{
+		/// <summary>
+		/// The game made last; Turn.BoardCard reads its board.
+		/// </summary>
+		public static Logic Instance { get; private set; }
+
+		public Board Board { get; } = new Board();
+
+		public List<Player> Players { get; } = new List<Player>();
+
+		public Logic()
+		{
+			Instance = this;
+		}
+
+		public void SetCell(int column, int row, CardValue card) => Board.SetCell(column, row, card);
+
+		public void SetCell(int column, int row, BoardPath path) => Board.SetCell(column, row, new CardValue(path, null));
+
 		public override void MakeTurn(ITurn _turn)
 		{
 			base.MakeTurn(_turn);

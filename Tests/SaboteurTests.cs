@@ -1,0 +1,108 @@
+using System.Linq;
+using Saboteur.Logic;
+using Xunit;
+
+namespace Tests
+{
+	// One class, so its tests run one at a time: Turn.BoardCard reads the last Logic made.
+	public class SaboteurTests
+	{
+		static CardValue path(BoardPath path) => new CardValue(path, null);
+
+		static (Rules rules, Logic logic) game()
+		{
+			var rules = new Rules();
+			rules.Logic.Players.Add(new Player { UserID = 1 });
+			rules.Logic.Players.Add(new Player { UserID = 2 });
+			return (rules, rules.Logic);
+		}
+
+		[Fact]
+		public void InitializePutsFinishCardsInThePileForEveryTable()
+		{
+			foreach (var mode in new[] { RulesMode.Standard, RulesMode.Deluxe })
+				for (var players = 2; players <= 8; players++)
+				{
+					var deck = new Deck { Mode = mode };
+					deck.Initialize(players);
+					var finishes = deck.Cards.Where(c => c.PathItem == BoardPathItem.Gold || c.PathItem == BoardPathItem.Rocks).ToList();
+					Assert.Equal(3, finishes.Count);
+					Assert.All(finishes, c => Assert.Equal(3, c.Path1.Value.Count()));
+					Assert.All(deck.Cards, c => Assert.NotEqual(0, c.Id));
+				}
+		}
+
+		[Fact]
+		public void PathCardLandsOnTheBoardAsTurnedAndRaisesTheMark()
+		{
+			var (rules, logic) = game();
+			var straight = new Turn(1, path(BoardPath.Left | BoardPath.Top), 6, 1);
+			rules.MakeTurn(straight);
+			Assert.Equal(BoardPath.Left | BoardPath.Top, logic.Board[6, 1].Path1);
+			Assert.Same(logic.Board[6, 1], straight.BoardCard);
+			Assert.Equal(1, logic.Board.BoardStructureMark);
+
+			rules.MakeTurn(new Turn(1, path(BoardPath.Left | BoardPath.Top | BoardPath.Center), 7, 1, true));
+			Assert.Equal(BoardPath.Right | BoardPath.Bottom | BoardPath.Center, logic.Board[7, 1].Path1);
+			Assert.Equal(2, logic.Board.BoardStructureMark);
+		}
+
+		[Fact]
+		public void LineToAFinishGetsItsDistances()
+		{
+			var (rules, logic) = game();
+			for (var row = 1; row < 9; row++)
+				rules.MakeTurn(new Turn(1, path(BoardPath.Top | BoardPath.Bottom), 6, row));
+			rules.MakeTurn(new Turn(1, path(BoardPath.Left | BoardPath.Right), 5, 9));
+			Assert.Equal(254, logic.Board.GetDistance(6, 1));
+
+			rules.MakeTurn(new Turn(1, path(BoardPath.AllDeadEnds), 6, 9));
+			var board = logic.Board;
+			Assert.Equal(0, board.GetFinishDistance(6, 9));
+			Assert.Equal(1, board.GetFinishDistance(5, 9));
+			Assert.Equal(-1, board[6, 9].FinishDistance);
+			Assert.Null(board.GetFinishDistance(6, 8));
+			for (var row = 1; row <= 9; row++)
+				Assert.Equal(9 - row, board.GetDistance(6, row));
+			Assert.Equal(1, board.GetDistance(5, 9));
+			Assert.Equal(254, board.GetDistance(7, 9));
+		}
+
+		[Fact]
+		public void InstrumentCardsBreakAndRepairTheTargetsInstruments()
+		{
+			var (rules, logic) = game();
+			rules.MakeTurn(new Turn(1, new CardValue(Instrument.Pike | Instrument.Lamp | Instrument.Sabotage), 2));
+			Assert.Equal(Instrument.Truck, logic.Players[1].Instrument);
+			Assert.Equal(Instrument.All, logic.Players[0].Instrument);
+			Assert.True(logic.IsCustomMoveAction);
+
+			rules.MakeTurn(new Turn(1, new CardValue(Instrument.Lamp), 2));
+			Assert.Equal(Instrument.Truck | Instrument.Lamp, logic.Players[1].Instrument);
+			Assert.True(logic.IsCustomMoveAction);
+
+			rules.MakeTurn(new Turn(1, path(BoardPath.Top | BoardPath.Bottom), 6, 1));
+			Assert.False(logic.IsCustomMoveAction);
+		}
+
+		[Fact]
+		public void RockfallEmptiesOnlyACellHoldingItsOwnCardAndMapIsCustom()
+		{
+			var (rules, logic) = game();
+			rules.MakeTurn(new Turn(1, path(BoardPath.Top | BoardPath.Bottom), 6, 1));
+			var placed = logic.Board[6, 1];
+			rules.MakeTurn(new Turn(1, new CardValue(BoardAction.Rockfall), 6, 1));
+			Assert.Same(placed, logic.Board[6, 1]);
+			Assert.True(logic.IsCustomMoveAction);
+
+			var rockfall = new CardValue(BoardAction.Rockfall);
+			logic.SetCell(6, 2, rockfall);
+			rules.MakeTurn(new Turn(1, rockfall, 6, 2));
+			Assert.Equal(0, logic.Board[6, 2].Id);
+			Assert.False(logic.IsCustomMoveAction);
+
+			rules.MakeTurn(new Turn(1, new CardValue(BoardAction.Map)));
+			Assert.True(logic.IsCustomMoveAction);
+		}
+	}
+}
