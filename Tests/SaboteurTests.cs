@@ -12,8 +12,9 @@ namespace Tests
 		static (Rules rules, Logic logic) game()
 		{
 			var rules = new Rules();
-			rules.Logic.Players.Add(new Player { UserID = 1 });
-			rules.Logic.Players.Add(new Player { UserID = 2 });
+			rules.Logic.Players.Add(new Player { UserID = 1, Role = Role.Digger });
+			rules.Logic.Players.Add(new Player { UserID = 2, Role = Role.Saboteur });
+			rules.Logic.Players.Add(new Player { UserID = 3, Role = Role.Digger });
 			return (rules, rules.Logic);
 		}
 
@@ -103,6 +104,38 @@ namespace Tests
 
 			rules.MakeTurn(new Turn(1, new CardValue(BoardAction.Map)));
 			Assert.True(logic.IsCustomMoveAction);
+		}
+
+		static int[] targets(Logic logic, int userId, Instrument instrument) =>
+			logic.GetCandidateTurns(userId, new[] { new CardValue(instrument) }).Select(t => t.TargetUserID).ToArray();
+
+		[Fact]
+		public void CandidateTurnsAimWhereTheCardKindSays()
+		{
+			var (rules, logic) = game();
+			rules.MakeTurn(new Turn(1, path(BoardPath.Left | BoardPath.Top), 6, 1));
+			var turned = path(BoardPath.Right | BoardPath.Bottom);
+
+			var digger = Assert.Single(logic.GetCandidateTurns(1, new[] { turned }));
+			Assert.Equal((6, 1, true), (digger.Column, digger.Row, digger.Rotate));
+			var saboteur = Assert.Single(logic.GetCandidateTurns(2, new[] { turned }));
+			Assert.Equal((6, 1, false), (saboteur.Column, saboteur.Row, saboteur.Rotate));
+
+			Assert.Equal(new[] { -1, -2, -3 }, targets(logic, 1, Instrument.Pike | Instrument.Lamp | Instrument.Sabotage));
+			// The saboteur's own id and the id equal to its role number are left out.
+			Assert.Equal(new[] { -1, -2, -3, 3 }, targets(logic, 2, Instrument.Sabotage));
+			Assert.Empty(targets(logic, 2, Instrument.All));
+		}
+
+		[Fact]
+		public void InstrumentTurnChangesWhatTheComputerPlayerOffers()
+		{
+			var (rules, logic) = game();
+			rules.MakeTurn(new Turn(1, new CardValue(Instrument.Pike | Instrument.Lamp | Instrument.Sabotage), 3));
+
+			Assert.Equal(new[] { 3 }, targets(logic, 2, Instrument.All));
+			Assert.Empty(targets(logic, 1, Instrument.All));
+			Assert.Empty(targets(logic, 2, Instrument.Lamp));
 		}
 	}
 }

@@ -15,10 +15,22 @@ namespace Saboteur.Logic
 
 		public List<Player> Players { get; } = new List<Player>();
 
+		SaboteurAI ai;
+
+		/// <summary>
+		/// Made on first use, once the host has added the players.
+		/// </summary>
+		SaboteurAI AI => ai ??= new SaboteurAI(Board, Players.Select(p => (p.UserID, p.Role)), Deck.Mode);
+
 		public Logic()
 		{
 			Instance = this;
 		}
+
+		/// <summary>
+		/// The computer player's candidate turns for the user's cards.
+		/// </summary>
+		public List<Turn> GetCandidateTurns(int userId, IEnumerable<CardValue> cards) => AI.GetCandidateTurns(userId, cards);
 
 		public void SetCell(int column, int row, CardValue card) => Board.SetCell(column, row, card);
 
@@ -47,6 +59,7 @@ namespace Saboteur.Logic
 					var dc = new DistanceCalculator(Board);
 					dc.Process();
 				}
+				AI.MakeTurn(turn);
 			}
 			else if(turn.Card.Instrument != null)
 			{
@@ -54,6 +67,7 @@ namespace Saboteur.Logic
 				// added back.
 				if ((turn.Card.Instrument & Instrument.Sabotage) != 0) Players.First(p => p.UserID == turn.TargetUserID).Instrument &= ~turn.Card.Instrument.Value;
 				else Players.First(p => p.UserID == turn.TargetUserID).Instrument |= turn.Card.Instrument.Value;
+				AI.MakeTurn(turn);
 				IsCustomMoveAction = true;
 			}
 			else if (turn.Card.Action != null)

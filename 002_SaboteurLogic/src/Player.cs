@@ -7,6 +7,8 @@ namespace Saboteur.Logic
 	{
 		public int UserID { get; set; }
 
+		public Role Role { get; set; }
+
 		/// <summary>
 		/// All instruments work at the start.
 		/// </summary>

@@ -50,6 +50,21 @@ namespace Saboteur.Logic
 				ls.Value.PossibleFinishRows.Remove(row);
 		}
 
+		/// <summary>
+		/// The turns weighed for the user's cards: board cards, sabotages and repairs.
+		/// </summary>
+		public List<Turn> GetCandidateTurns(int userId, IEnumerable<CardValue> cards)
+		{
+			var result = new List<Turn>();
+			foreach (var card in cards)
+			{
+				if (card.IsBoardCard) addBoardTurns(result, userId, card);
+				else if (card.Instrument?.HasFlag(Instrument.Sabotage) == true) addSabotageTurns(result, userId, card);
+				else if (card.Instrument != null) addRepairTurns(result, userId, card);
+			}
+			return result;
+		}
+
 		public void MakeTurn(Turn turn)
 		{
 			if (turn.Card.Instrument != null)
