@@ -1,5 +1,6 @@
 using System.Linq;
 using BoardGames;
+using Newtonsoft.Json;
 using Queens.Logic;
 using Xunit;
 
@@ -83,6 +84,13 @@ namespace Tests
 
 			Assert.True(parse((int)CardValue.Rose, (int)CardValue.Cat).IsRoseQueen);
 			Assert.False(parse((int)CardValue.Cat).IsRoseQueen);
+		}
+
+		[Fact]
+		public void TurnKeepsItsCardsThroughJson()
+		{
+			var turn = JsonConvert.DeserializeObject<Turn>(JsonConvert.SerializeObject(new Turn(7, CardValue.Jester, 2, 1)));
+			Assert.Equal((7, CardValue.Jester, 2, 1), (turn.UserID, Assert.Single(turn.Cards), turn.Index, turn.HandID));
 		}
 
 		[Fact]

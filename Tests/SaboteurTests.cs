@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json;
 using Saboteur.Logic;
 using Xunit;
 
@@ -30,6 +31,8 @@ namespace Tests
 					Assert.Equal(3, finishes.Count);
 					Assert.All(finishes, c => Assert.Equal(3, c.Path1.Value.Count()));
 					Assert.All(deck.Cards, c => Assert.NotEqual(0, c.Id));
+					// A standard table of two has only two role cards.
+					Assert.Equal(mode == RulesMode.Standard && players == 2 ? 2 : 3, deck.Cards.Count(c => c.Role != null));
 				}
 		}
 
@@ -46,6 +49,17 @@ namespace Tests
 			rules.MakeTurn(new Turn(1, path(BoardPath.Left | BoardPath.Top | BoardPath.Center), 7, 1, true));
 			Assert.Equal(BoardPath.Right | BoardPath.Bottom | BoardPath.Center, logic.Board[7, 1].Path1);
 			Assert.Equal(2, logic.Board.BoardStructureMark);
+			Assert.True(logic.Board[6, 0].IsEnter);
+		}
+
+		[Fact]
+		public void TurnKeepsItsCardPlaceAndTargetThroughJson()
+		{
+			var card = path(BoardPath.Left | BoardPath.Top);
+			var placed = JsonConvert.DeserializeObject<Turn>(JsonConvert.SerializeObject(new Turn(1, card, 6, 2, true)));
+			Assert.Equal((1, card.Id, BoardPath.Left | BoardPath.Top, 6, 2, true), (placed.UserID, placed.Card.Id, placed.Card.Path1.Value, placed.Column, placed.Row, placed.Rotate));
+			var aimed = JsonConvert.DeserializeObject<Turn>(JsonConvert.SerializeObject(new Turn(1, new CardValue(Instrument.Lamp), 3)));
+			Assert.Equal((Instrument.Lamp, 3), (aimed.Card.Instrument.Value, aimed.TargetUserID));
 		}
 
 		[Fact]
@@ -87,20 +101,17 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RockfallEmptiesOnlyACellHoldingItsOwnCardAndMapIsCustom()
+		public void RockfallEmptiesACellHoldingAPathCardButNotTheEntranceAndMapIsCustom()
 		{
 			var (rules, logic) = game();
 			rules.MakeTurn(new Turn(1, path(BoardPath.Top | BoardPath.Bottom), 6, 1));
-			var placed = logic.Board[6, 1];
 			rules.MakeTurn(new Turn(1, new CardValue(BoardAction.Rockfall), 6, 1));
-			Assert.Same(placed, logic.Board[6, 1]);
-			Assert.True(logic.IsCustomMoveAction);
-
-			var rockfall = new CardValue(BoardAction.Rockfall);
-			logic.SetCell(6, 2, rockfall);
-			rules.MakeTurn(new Turn(1, rockfall, 6, 2));
-			Assert.Equal(0, logic.Board[6, 2].Id);
+			Assert.Equal(0, logic.Board[6, 1].Id);
 			Assert.False(logic.IsCustomMoveAction);
+
+			rules.MakeTurn(new Turn(1, new CardValue(BoardAction.Rockfall), 6, 0));
+			Assert.True(logic.Board[6, 0].IsEnter);
+			Assert.True(logic.IsCustomMoveAction);
 
 			rules.MakeTurn(new Turn(1, new CardValue(BoardAction.Map)));
 			Assert.True(logic.IsCustomMoveAction);
@@ -125,6 +136,11 @@ namespace Tests
 			// The saboteur's own id and the id equal to its role number are left out.
 			Assert.Equal(new[] { -1, -2, -3, 3 }, targets(logic, 2, Instrument.Sabotage));
 			Assert.Empty(targets(logic, 2, Instrument.All));
+
+			// Gem and GreenDoor cards get the repair turns as well, turned as the role says.
+			var gem = new CardValue(BoardPath.NoPath, BoardPathItem.Gem);
+			logic.SetCell(6, 3, new CardValue(BoardPath.NoPath, BoardPathItem.Gem));
+			Assert.Equal(new[] { true, true }, logic.GetCandidateTurns(1, new[] { gem }).Select(t => t.Rotate));
 		}
 
 		[Fact]
@@ -136,6 +152,14 @@ namespace Tests
 			Assert.Equal(new[] { 3 }, targets(logic, 2, Instrument.All));
 			Assert.Empty(targets(logic, 1, Instrument.All));
 			Assert.Empty(targets(logic, 2, Instrument.Lamp));
+
+			var deluxe = new Rules();
+			deluxe.Logic.Deck.Mode = RulesMode.Deluxe;
+			deluxe.Logic.Players.Add(new Player { UserID = 2, Role = Role.Saboteur });
+			deluxe.Logic.Players.Add(new Player { UserID = 5, Role = Role.Boss });
+			deluxe.MakeTurn(new Turn(2, new CardValue(Instrument.Pike | Instrument.Sabotage), 5));
+			Assert.Equal(new[] { 5 }, targets(deluxe.Logic, 2, Instrument.All));
+			Assert.Equal(new[] { -1, -2, -3 }, targets(deluxe.Logic, 5, Instrument.Pike | Instrument.Lamp | Instrument.Sabotage));
 		}
 	}
 }

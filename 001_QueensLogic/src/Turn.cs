@@ -36,9 +36,9 @@ namespace Queens.Logic
         /// Stays null after the parameterless constructor until Parse runs, so Card, IsSingleCard
         /// and the move checks would throw NullReferenceException before then.
         /// </summary>
-        private List<CardValue> cards;
-        private int index;
-        private int handId;
+        [JsonProperty] private List<CardValue> cards;
+        [JsonProperty] private int index;
+        [JsonProperty] private int handId;
 
         [JsonIgnore]
         public CardValue Card {

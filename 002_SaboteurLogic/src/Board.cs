@@ -28,9 +28,9 @@ namespace Saboteur.Logic
 
 		public Board()
 		{
-			// Column 6 of the top row is the middle of the 13 columns; an empty card marks the
-			// entrance.
-			cells[6, 0] = new CardValue();
+			// Column 6 of the top row is the middle of the 13 columns; the shared Enter card marks
+			// the entrance.
+			cells[6, 0] = CardValue.Enter;
 		}
 
 		/// <summary>

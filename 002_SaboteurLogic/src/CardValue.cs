@@ -1,5 +1,6 @@
 using System;
 using BoardGames;
+using Newtonsoft.Json;
 
 namespace Saboteur.Logic
 {
@@ -12,14 +13,14 @@ namespace Saboteur.Logic
 		/// A card with a path is a board card; Path2 is only set for cards that carry a second,
 		/// separate path.
 		/// </summary>
-		public BoardPath? Path1 { get; private set; }
-		public BoardPath? Path2 { get; private set; }
+		[JsonProperty] public BoardPath? Path1 { get; private set; }
+		[JsonProperty] public BoardPath? Path2 { get; private set; }
 
-		public BoardPathItem? PathItem { get; private set; }
+		[JsonProperty] public BoardPathItem? PathItem { get; private set; }
 
-		public Instrument? Instrument { get; private set; }
-		public Role? Role { get; private set; }
-		public BoardAction? Action { get; private set; }
+		[JsonProperty] public Instrument? Instrument { get; private set; }
+		[JsonProperty] public Role? Role { get; private set; }
+		[JsonProperty] public BoardAction? Action { get; private set; }
 
 		public static readonly CardValue Enter = new CardValue();
 

@@ -1,3 +1,5 @@
+using Newtonsoft.Json;
+
 namespace Saboteur.Logic
 {
 	public partial class CardValue
@@ -8,7 +10,7 @@ namespace Saboteur.Logic
 		/// Zero for an empty card made by the parameterless constructor; every other card gets
 		/// its own number in the order it was made.
 		/// </summary>
-		public int Id { get; private set; }
+		[JsonProperty] public int Id { get; private set; }
 
 		/// <summary>
 		/// Set on a finish card when the finish distances are rebuilt.

@@ -96,15 +96,15 @@ namespace Saboteur.Logic
 
 			// The first two finish and role cards go in unshuffled, in the order they were built.
 			for (var i = 0; i < 2; i++) addCard(finishCards[i]);
-			for (var i = 0; i < 2; i++) addCard(roleCards[i]);
+			for (var i = 0; i < 2; i++) base.addCard(roleCards[i]);
 
-			// After shuffling, index 2 is a random pick among the cards that remain, so the pile
-			// must hold at least three.
+			// After shuffling, index 2 is a random pick among the cards that remain; a standard
+			// table of two has no third role card.
 			finishCards = finishCards.Shuffle1();
 			roleCards = roleCards.Shuffle1();
 
 			addCard(finishCards[2]);
-			addCard(roleCards[2]);
+			if (roleCards.Count > 2) base.addCard(roleCards[2]);
 		}
 		void addCards(BoardPath path, BoardPathItem? item, int count = 1)
 		{

@@ -75,11 +75,10 @@ namespace Saboteur.Logic
 				if (turn.Card.Action == BoardAction.Rockfall)
 				{
 					var obj = Board[turn.Column, turn.Row];
-					// Reference comparison: the cell is emptied only when it holds this exact card
-					// instance.
-					if (obj == turn.Card)
+					// The cell is emptied only when it holds a path card, so never the entrance.
+					if (obj?.IsBoardCard == true)
 						SetCell(turn.Column, turn.Row, new CardValue());
-					IsCustomMoveAction = obj != turn.Card;
+					IsCustomMoveAction = obj?.IsBoardCard != true;
 				}
 				else if (turn.Card.Action == BoardAction.Map)
 				{

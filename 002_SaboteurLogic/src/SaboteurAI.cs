@@ -9,6 +9,10 @@ namespace Saboteur.Logic
 		private Board board;
 		private Dictionary<int, Player> players;
 		private int? saboteurSuspect;
+		/// <summary>
+		/// The board's mark after the last board turn seen here.
+		/// </summary>
+		private int boardMark;
 		public readonly RulesMode Mode;
 
 		public SaboteurAI(Board board, IEnumerable<(int playerId, Role role)> playerIdRoles, RulesMode mode)
@@ -32,9 +36,6 @@ namespace Saboteur.Logic
 
 				for (int row = Board.RowsCount - 5; row < Board.RowsCount - 2; row++)
 					rows.Add(row);
-				// In Deluxe mode Boss players are left out of the table, so any lookup by their id
-				// will throw.
-				if (role == Role.Boss && Mode == RulesMode.Deluxe) continue;
 				players.Add(id, new Player(role, Instrument.All, rows));
 			}
 		}
@@ -83,7 +84,9 @@ namespace Saboteur.Logic
 
 		private void makeBoardTurn(Turn turn)
 		{
-			var markBefore = board.BoardStructureMark;
+			// Logic places the card before this runs, so the mark is compared with the last one seen.
+			var markBefore = boardMark;
+			boardMark = board.BoardStructureMark;
 
 			// Placing a card above row 9, or a card without all four sides open, rules that row
 			// out as a finish row.
@@ -129,8 +132,8 @@ namespace Saboteur.Logic
 							&& board[p.column, p.row].Path1.Value == card.Path1.Value.Rotate()))
 				.Select(p => new Turn(userId, card, p.column, p.row))
 				.ToArray();
-			// Any card with an item gets only the unrotated turns.
-			if (card.PathItem != null)
+			// Any card with an item other than Gem or GreenDoor gets only the unrotated turns.
+			if (card.PathItem != null && !isRepairCard)
 			{
 				result.AddRange(turns);
 				return;

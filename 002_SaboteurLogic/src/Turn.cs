@@ -6,13 +6,14 @@ namespace Saboteur.Logic
 	public class Turn : ITurn
 	{
 		/// <summary>
-		/// Backing fields are filled by the constructors; the public properties carry JsonIgnore.
+		/// Backing fields are filled by the constructors and carry the JSON; the public properties
+		/// carry JsonIgnore.
 		/// </summary>
-		private CardValue card;
-		private bool rotate;
-		private int row;
-		private int column;
-		private int targetUserId;
+		[JsonProperty] private CardValue card;
+		[JsonProperty] private bool rotate;
+		[JsonProperty] private int row;
+		[JsonProperty] private int column;
+		[JsonProperty] private int targetUserId;
 
 		[JsonIgnore]
 		public CardValue Card { get => card; private set => card = value; }
