@@ -100,8 +100,8 @@ namespace Saboteur.Logic
 
 			// After shuffling, index 2 is a random pick among the cards that remain; a standard
 			// table of two has no third role card.
-			finishCards = finishCards.Shuffle1();
-			roleCards = roleCards.Shuffle1();
+			finishCards = finishCards.Shuffle();
+			roleCards = roleCards.Shuffle();
 
 			addCard(finishCards[2]);
 			if (roleCards.Count > 2) base.addCard(roleCards[2]);

@@ -74,11 +74,11 @@ namespace Saboteur.Logic
 			{
 				if (turn.Card.Action == BoardAction.Rockfall)
 				{
-					var obj = Board[turn.Column, turn.Row];
+					var boardCard = Board[turn.Column, turn.Row];
 					// The cell is emptied only when it holds a path card, so never the entrance.
-					if (obj?.IsBoardCard == true)
+					if (boardCard?.IsBoardCard == true)
 						SetCell(turn.Column, turn.Row, new CardValue());
-					IsCustomMoveAction = obj?.IsBoardCard != true;
+					IsCustomMoveAction = boardCard?.IsBoardCard != true;
 				}
 				else if (turn.Card.Action == BoardAction.Map)
 				{
@@ -91,7 +91,7 @@ namespace Saboteur.Logic
 		{
 			// The three rows checked for finish cards, nearest first; with 13 rows these are 9, 11
 			// and 13.
-			var distance = new[]
+			var finishRows = new[]
 				{
 					Board.RowsCount - 4,
 					Board.RowsCount - 2,
@@ -100,13 +100,13 @@ namespace Saboteur.Logic
 			Board.ResetFinish();
 			foreach (var column in Board.FinishColumns)
 			{
-				for (var i = 0; i < distance.Length; i++)
+				for (var i = 0; i < finishRows.Length; i++)
 				{
-					var card = Board[column, distance[i]];
+					var card = Board[column, finishRows[i]];
 					// Skips empty cells and any card without all four sides open.
 					if (card == null || card.Id == 0 || !card.MergedPath.HasFlag(BoardPath.AllDeadEnds))
 						continue;
-					Board.SetFinishDistance(column, distance[i], 0);
+					Board.SetFinishDistance(column, finishRows[i], 0);
 					// The card's base value is the row index times 2, so 0, 2 or 4 before the
 					// walks below shift it.
 					card.FinishDistance = i * 2;
@@ -118,37 +118,37 @@ namespace Saboteur.Logic
 						// second row.
 						for (int k = 1; column - k >= 0; k++)
 						{
-							var c = Board[column - k, distance[i]];
+							var c = Board[column - k, finishRows[i]];
 							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Right) != BoardPath.Right)
 								break;
-							Board.SetFinishDistance(column - k, distance[i], k);
+							Board.SetFinishDistance(column - k, finishRows[i], k);
 							card.FinishDistance = -k + (i * 2);
 						}
 						for (int k = 1; column + k <= Board.ColumnsCount; k++)
 						{
-							var c = Board[column + k, distance[i]];
+							var c = Board[column + k, finishRows[i]];
 							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Left) != BoardPath.Left)
 								break;
-							Board.SetFinishDistance(column + k, distance[i], k);
+							Board.SetFinishDistance(column + k, finishRows[i], k);
 							card.FinishDistance = k + (i * 2);
 						}
 					}
 					else if (card.Path1.Has(BoardPath.Top) || card.Path1.Has(BoardPath.Bottom))
 					{
-						for (int k = 1; distance[i] - k >= 0; k++)
+						for (int k = 1; finishRows[i] - k >= 0; k++)
 						{
-							var c = Board[column, distance[i] - k];
+							var c = Board[column, finishRows[i] - k];
 							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Bottom) != BoardPath.Bottom)
 								break;
-							Board.SetFinishDistance(column, distance[i] - k, k);
+							Board.SetFinishDistance(column, finishRows[i] - k, k);
 							card.FinishDistance = -k + (i * 2);
 						}
-						for (int k = 1; distance[i] + k <= Board.RowsCount; k++)
+						for (int k = 1; finishRows[i] + k <= Board.RowsCount; k++)
 						{
-							var c = Board[column, distance[i] + k];
+							var c = Board[column, finishRows[i] + k];
 							if (c == null || c.Id == 0 || (c.MergedPath & BoardPath.Top) != BoardPath.Top)
 								break;
-							Board.SetFinishDistance(column, distance[i] + k, k);
+							Board.SetFinishDistance(column, finishRows[i] + k, k);
 							card.FinishDistance = k + (i * 2);
 						}
 					}

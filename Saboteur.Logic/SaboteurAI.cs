@@ -47,8 +47,8 @@ namespace Saboteur.Logic
 		/// </summary>
 		public void RemovePossibleFinishRow(int row)
 		{
-			foreach (var ls in players)
-				ls.Value.PossibleFinishRows.Remove(row);
+			foreach (var player in players)
+				player.Value.PossibleFinishRows.Remove(row);
 		}
 
 		/// <summary>
@@ -155,10 +155,10 @@ namespace Saboteur.Logic
 			{
 				// Keeps turns aimed at players with a missing instrument, other than this player
 				// and the id equal to this player's role number.
-				var unb = turns.Where(t => t.TargetUserID > 0 && players.Where(p => p.Value.Instruments != Instrument.All && p.Key != userId && p.Key != players[userId].Role.ToInt()).Select(p => p.Key).Contains(t.TargetUserID)).ToArray();
-				result.AddRange(unb.Where(t => (t.TargetUserID >= 0) == (players[t.UserID].Role == Role.Saboteur))
+				var turnsAtBlockedPlayers = turns.Where(t => t.TargetUserID > 0 && players.Where(p => p.Value.Instruments != Instrument.All && p.Key != userId && p.Key != players[userId].Role.ToInt()).Select(p => p.Key).Contains(t.TargetUserID)).ToArray();
+				result.AddRange(turnsAtBlockedPlayers.Where(t => (t.TargetUserID >= 0) == (players[t.UserID].Role == Role.Saboteur))
 					.Select(t => new Turn(userId, card, t.Column, t.Row)));
-				result.AddRange(unb.Where(t => (t.TargetUserID >= 0) != (players[t.UserID].Role == Role.Saboteur))
+				result.AddRange(turnsAtBlockedPlayers.Where(t => (t.TargetUserID >= 0) != (players[t.UserID].Role == Role.Saboteur))
 					.Select(t => new Turn(userId, card, t.Column, t.Row, true)));
 			}
 		}
