@@ -79,7 +79,7 @@ namespace Queens.Logic
             // The first two parts are skipped and blank entries are dropped. int.Parse throws
             // FormatException on non-numeric text. The cast does not check the range, so undefined
             // CardValue numbers pass through.
-            Cards = parts.Skip(2).Where(s => !string.IsNullOrWhiteSpace(s)).Select(s => (CardValue)(int.Parse(s))).ToList();
+            Cards = parts.Skip(2).Where(s => !string.IsNullOrWhiteSpace(s)).Select(s => (CardValue)int.Parse(s)).ToList();
         }
 
         public bool IsAttack {

@@ -10,7 +10,7 @@ namespace Saboteur.Logic
 #pragma warning disable IDE0044 // Add readonly modifier
 		List<CardValue> finishCards = new List<CardValue>();
 		List<CardValue> roleCards = new List<CardValue>();
-#pragma warning disable IDE0044 // Add readonly modifier
+#pragma warning restore IDE0044 // Add readonly modifier
 
 		public override void Initialize(int playersCount)
 		{

@@ -76,7 +76,7 @@ namespace Saboteur.Logic
 			if (column <= 0 || row < 0 || column > Board.ColumnsCount || row > Board.RowsCount || board[column, row] == null || (board[column, row].MergedPath & requiredPath) != requiredPath)
 			{
 				distance[column, row] = 99;
-		return;
+				return;
 			}
 
 			// A distance that is not smaller leaves the cell alone, so no cell is queued twice at

@@ -56,8 +56,7 @@ namespace Saboteur.Logic
 					// per-cell distances.
 					updateFinishColumnDistance();
 
-					var dc = new DistanceCalculator(Board);
-					dc.Process();
+					new DistanceCalculator(Board).Process();
 				}
 				AI.MakeTurn(turn);
 			}

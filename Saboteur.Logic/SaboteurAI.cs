@@ -97,8 +97,7 @@ namespace Saboteur.Logic
 
 			if(board.BoardStructureMark != markBefore)
 			{
-				var dc = new DistanceCalculator(board);
-				dc.Process();
+				new DistanceCalculator(board).Process();
 			}
 		}
 
